@@ -1,0 +1,40 @@
+using Syrofen.Support.Support;
+using Syrofen.SQLiteConverter.Core;
+using Syrofen.Domain;
+using Syrofen.Domain.ModelingObjects;
+using Syrofen.Framework.Application;
+using Syrofen.Support.User;
+using Syrofen.Support.Library;
+using Syrofen.Water.Darwin.Calibrator.Application;
+
+namespace Syrofen.Water.SQLiteConverter
+{
+	public class CalibratorSchemaUpdater : ISchemaUpdater
+	{
+		public void LoadSubSchema(IDataSource dataSource, IProgressIndicator progressIndicator)
+		{
+			IDomainDataSetType idahoDataSetType = dataSource.DomainDataSetType("IdahoDataSet");
+			DomainDataSetCollection dataSets = dataSource.DomainDataSetManager.DomainDataSets(idahoDataSetType.Id);
+			if (dataSets.Count == 0)
+			{
+				return;
+			}
+
+			CalibratorApplicationModel calibratorApplicationModel = new CalibratorApplicationModel(dataSets[0]);
+			calibratorApplicationModel.LoadDarwinSchema();
+		}
+
+		public void UpdateSubSchema(IDataSource dataSource, IProgressIndicator progressIndicator)
+		{
+			IDomainDataSetType idahoDataSetType = dataSource.DomainDataSetType("IdahoDataSet");
+			DomainDataSetCollection dataSets = dataSource.DomainDataSetManager.DomainDataSets(idahoDataSetType.Id);
+			if (dataSets.Count == 0)
+			{
+				return;
+			}
+
+			CalibratorApplicationModel calibratorApplicationModel = new CalibratorApplicationModel(dataSets[0]);
+			calibratorApplicationModel.VerifyAndUpdateDarwinSchemaVersion(progressIndicator);
+		}
+	}
+}
