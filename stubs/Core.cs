@@ -108,9 +108,10 @@ namespace Syrofen.SQLiteConverter.Core
 			File.Move(settings.TargetFileName, settings.UltimateFileName);
 			foreach (string extension in GetResultFileExtensions())
 			{
-				if (File.Exists(settings.OriginalFileName + "." + extension))
+				string resultFileName = settings.OriginalFileName + "." + extension;
+				if (File.Exists(resultFileName))
 				{
-					File.Copy(settings.OriginalFileName + "." + extension, settings.UltimateFileName + "." + extension, true);
+					File.Copy(resultFileName, settings.UltimateFileName + "." + extension, true);
 				}
 			}
 		}
