@@ -5,6 +5,7 @@ using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
+using System.Xml;
 using Syrofen.Domain;
 using Syrofen.Domain.ModelingObjects.Water;
 using Syrofen.Drawing.Control.Application;
@@ -51,6 +52,7 @@ namespace Syrofen.WaterProduct.Application
 
 		public void ImportWcdXml(string fileName, bool silent)
 		{
+			new XmlDocument().Load(fileName);
 			TraceLibrary.WriteLine(HmTraceLevel.Info, "Presentation settings imported from " + fileName);
 		}
 	}

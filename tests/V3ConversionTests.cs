@@ -1,6 +1,7 @@
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
+using System.Xml;
 using Syrofen.WcdXmlReader.Forms;
 using Xunit;
 
@@ -80,6 +81,20 @@ namespace Syrofen.Water.SQLiteConverter.Tests
 			using (Conversion conversion = new Conversion("Old.wcd", "Old.sqlite"))
 			{
 				Assert.Throws<FileNotFoundException>(() => ConvertAnswering(conversion, DialogResult.OK));
+
+				Assert.False(File.Exists(conversion.Settings.UltimateFileName));
+				Assert.False(File.Exists(conversion.Settings.TargetFileName));
+			}
+		}
+
+		[Fact]
+		public void FailureAfterTheProjectIsCreatedSavesNothing()
+		{
+			using (Conversion conversion = new Conversion("Old.wcd", "Old.sqlite", "J-1"))
+			{
+				File.WriteAllText(Path.Combine(conversion.Folder, "Old.xml"), "<settings");
+
+				Assert.Throws<XmlException>(() => ConvertAnswering(conversion, DialogResult.OK));
 
 				Assert.False(File.Exists(conversion.Settings.UltimateFileName));
 				Assert.False(File.Exists(conversion.Settings.TargetFileName));

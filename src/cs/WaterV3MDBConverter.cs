@@ -142,6 +142,7 @@ namespace Syrofen.Water.SQLiteConverter
 				// If the import failed
 				//   Get rid of the allocated sqlite file.
 				//
+				importContinues = false;
 				if (File.Exists(settings.TargetFileName))
 				{
 					File.Delete(settings.TargetFileName);
@@ -171,7 +172,10 @@ namespace Syrofen.Water.SQLiteConverter
 					string savedAsProjectName = Path.GetFileNameWithoutExtension(settings.UltimateFileName);
 					string savedAsProjectDir = Path.GetDirectoryName(settings.UltimateFileName);
 					savedAsProjectName = Path.Combine(savedAsProjectDir, savedAsProjectName);
-                    waterProductProject.SaveAs(ProjectProperties.DefaultNominalProjectPath(savedAsProjectName));
+					if (importContinues)
+					{
+						waterProductProject.SaveAs(ProjectProperties.DefaultNominalProjectPath(savedAsProjectName));
+					}
 					waterProductProject.Close();
 					if (File.Exists(settings.TargetFileName))
 					{
