@@ -22,8 +22,8 @@ namespace Syrofen.Water.SQLiteConverter
 				return;
 			}
 
-			SkeletonizerApplicationModel skeletonizerDarwinApplicationModel = new SkeletonizerApplicationModel(dataSets[0]);
-			skeletonizerDarwinApplicationModel.LoadSkeletonizerSchema();
+			SkeletonizerApplicationModel skeletonizerApplicationModel = new SkeletonizerApplicationModel(dataSets[0]);
+			skeletonizerApplicationModel.LoadSkeletonizerSchema();
 		}
 
 		public void UpdateSubSchema(IDataSource dataSource, IProgressIndicator progressIndicator)
@@ -35,8 +35,8 @@ namespace Syrofen.Water.SQLiteConverter
 				return;
 			}
 
-			SkeletonizerApplicationModel skeletonizerDarwinApplicationModel = new SkeletonizerApplicationModel(dataSets[0]);
-			skeletonizerDarwinApplicationModel.VerifyAndUpdateSkeletonizerSchemaVersion(progressIndicator);
+			SkeletonizerApplicationModel skeletonizerApplicationModel = new SkeletonizerApplicationModel(dataSets[0]);
+			skeletonizerApplicationModel.VerifyAndUpdateSkeletonizerSchemaVersion(progressIndicator);
 		}
 	}
 }
