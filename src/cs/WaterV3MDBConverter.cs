@@ -59,10 +59,10 @@ namespace Syrofen.Water.SQLiteConverter
 			
 			WcdXmlImportWizardFormModel wcdXmlImportWizardModel = new WcdXmlImportWizardFormModel(
 				"wcdXmlImportWizard", ApplicationModel, settings.OriginalFileName, image);
-			WcdXmlImportWizardForm importer = new WcdXmlImportWizardForm(wcdXmlImportWizardModel);
-			FormLibrary.ShowDialog(importer, settings.OwnerWindow, true);
+			WcdXmlImportWizardForm wcdXmlImportWizardForm = new WcdXmlImportWizardForm(wcdXmlImportWizardModel);
+			FormLibrary.ShowDialog(wcdXmlImportWizardForm, settings.OwnerWindow, true);
 			
-			if (importer.DialogResult != DialogResult.OK)
+			if (wcdXmlImportWizardForm.DialogResult != DialogResult.OK)
 			{
 				return;
 			}
@@ -105,11 +105,11 @@ namespace Syrofen.Water.SQLiteConverter
 				{
 					waterProductProject = (WaterProductProject) ParentFormModel.CurrentProject;
 					IDomainDataSet domainDataSet = waterProductProject.DomainDataSet;
-					Syrofen.Domain.DataExchange.Importer importer2 = new Syrofen.Domain.DataExchange.Importer(importerDataSource, domainDataSet, ParentFormModel.CurrentProject);
-					importer2.Initialize(progressIndicator);
+					Syrofen.Domain.DataExchange.Importer importer = new Syrofen.Domain.DataExchange.Importer(importerDataSource, domainDataSet, ParentFormModel.CurrentProject);
+					importer.Initialize(progressIndicator);
 					Cursor.Current = Cursors.WaitCursor;
-					importer2.CleanUpDataSet();
-					importer2.Execute();
+					importer.CleanUpDataSet();
+					importer.Execute();
 					 
 					try
 					{
