@@ -54,7 +54,6 @@ namespace Syrofen.Water.SQLiteConverter
 
 		protected override void ConvertFileImpl(FileConversionSettings settings)
 		{
-			string fileNameToConvert = settings.OriginalFileName;
 			Image image = Syrofen.Support.Support.GraphicResourceManager.Current[new AboutBoxFormModel(ApplicationModel).BannerName] as Image;
 			
 			WcdXmlImportWizardFormModel wcdXmlImportWizardModel = new WcdXmlImportWizardFormModel(
@@ -80,7 +79,7 @@ namespace Syrofen.Water.SQLiteConverter
 				try
 				{
 					importerDataSource = new GemsImporterDataSource();
-					importerDataSource.Open(fileNameToConvert);
+					importerDataSource.Open(settings.OriginalFileName);
 				}
 				catch (Exception e)
 				{
