@@ -7,7 +7,6 @@ using System.IO;
 using Syrofen.Domain.DataExchange;
 using Syrofen.Domain.ModelingObjects.Water;
 using Syrofen.Domain;
-using Syrofen.Drawing.Control.Application;
 using Syrofen.Drawing.Domain;
 using Syrofen.Framework.Application;
 using Syrofen.Framework.Support;
@@ -116,7 +115,7 @@ namespace Syrofen.Water.SQLiteConverter
 						((IdahoDomainDataSet)domainDataSet).ReinitializeDataSet();
 						((IIdahoParentFormHelper)IdahoParentFormUIModel).CleanupAlternatives();
 						((DomainApplicationModel)IdahoParentFormModel.IdahoApplicationModel).ScenarioEventChannel.NotifyScenarioChanged(this, ScenarioChangeType.ScenarioReloaded, 0);
-						((GraphicalParentFormModelBase)IdahoParentFormModel).ReloadLayoutController(new NullProgressIndicator());
+						IdahoParentFormModel.ReloadLayoutController(new NullProgressIndicator());
 
 
 						if (wcdXmlImportWizardModel.PresentationSettingsFileExists())
@@ -125,7 +124,7 @@ namespace Syrofen.Water.SQLiteConverter
 						}
 						else
 						{
-							((((SyrofenParentFormModel)IdahoParentFormModel).CurrentProject as ProjectBase).LeadProjectFile as GraphicalDomainSettingsFile).ElementLabelGeneratorManager.ReprocessElementLabels((((SyrofenParentFormModel)IdahoParentFormModel).CurrentProject as IDomainProject).DomainDataSet);
+							((IdahoParentFormModel.CurrentProject as ProjectBase).LeadProjectFile as GraphicalDomainSettingsFile).ElementLabelGeneratorManager.ReprocessElementLabels((IdahoParentFormModel.CurrentProject as IDomainProject).DomainDataSet);
 						}
 						
 						(ApplicationModel.ProjectManager as ProjectManagerBase).NotifyCurrentProjectChanged();
@@ -206,7 +205,7 @@ namespace Syrofen.Water.SQLiteConverter
 				{
 					parentFormModel = new WaterProductParentFormModel(ApplicationModel);
 				}
-				return (SyrofenParentFormModel)parentFormModel;
+				return parentFormModel;
 			}
 		}
 
